@@ -45,9 +45,9 @@ namespace Foundation
 		/// </summary>
 		private static Assembly CbfsLoader(string cbfsPath, ResolveEventArgs args)
 		{
-			// Substring match, so any requested name containing this file name resolves here,
+			// Substring match, so any requested name containing this assembly's name resolves here,
 			// whatever its version.
-			if (args.Name.Contains("callback.CBFSConnect.dll"))
+			if (args.Name.Contains("callback.CBFSConnect"))
 			{
 				return Assembly.LoadFile(Path.Combine(cbfsPath, "callback.CBFSConnect.dll"));
 			}

@@ -20,4 +20,8 @@ namespace Common
 
     public VirtualFile vFile;
   }
+
+  public enum ClientJournalEventType
+  {
+  }
 }

@@ -61,4 +61,16 @@ namespace Common
       return shareAcl;
     }
   }
+
+  public enum ShareShareRights
+  {
+  }
+
+  public enum FileShareRights
+  {
+  }
+
+  public enum ACLType
+  {
+  }
 }

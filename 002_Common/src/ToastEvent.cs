@@ -17,4 +17,12 @@ namespace Common
     public bool IsFromNetwork { get; set; }
     public ToastHandleType HandleType { get; set; }
   }
+
+  public enum ToastEventType
+  {
+  }
+
+  public enum ToastHandleType
+  {
+  }
 }

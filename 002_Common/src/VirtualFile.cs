@@ -159,4 +159,15 @@ namespace Common
         }
     }
 #pragma warning restore CA1051 // Do not declare visible instance fields
+
+    /// <summary>
+    /// The managed share a node belongs to; AddFile hands it on to each child.
+    /// </summary>
+    public class ManagedShare
+    {
+    }
+
+    public enum SyncType
+    {
+    }
 }
