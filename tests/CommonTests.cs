@@ -57,6 +57,9 @@ public class CommonTests
 
         Assert.Same(parent, child.Parent);
         Assert.Equal(Path.Combine("parent", "child"), child.GetFullPath());
+        VirtualFile found = null;
+        Assert.True(parent.Context.GetFile("child", ref found));
+        Assert.Same(child, found);
     }
 
     [Fact]

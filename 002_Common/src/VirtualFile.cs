@@ -92,8 +92,8 @@ namespace Common
         }
 
         /// <summary>
-        /// Only this constructor creates Context. A file built with the parameterless constructor
-        /// throws inside AddFile, and that exception is swallowed.
+        /// This constructor creates Context. A file built with the parameterless constructor
+        /// gets its Context on its first AddFile.
         /// </summary>
         public VirtualFile(string name)
             : this()
@@ -121,14 +121,14 @@ namespace Common
         }
 
         /// <summary>
-        /// The child is linked to this node even when adding it to Context fails. It takes this
+        /// The child is added to Context and linked to this node. It takes this
         /// node's id, and its share when one is set.
         /// </summary>
         public void AddFile(VirtualFile vfile)
         {
             try
             {
-                Context.AddFile(vfile);
+                (Context ?? (Context = new DirectoryEnumerationContext())).AddFile(vfile);
             }
             catch (Exception)
             {
