@@ -14,8 +14,8 @@ namespace Foundation.OS
 
 		IRegistryKey OpenMachineHiveNoWow(bool writable);
 
-		IRegistryKey OpenClassesRootHiveNoWow(bool v);
+		IRegistryKey OpenClassesRootHiveNoWow(bool writable);
 
-		IRegistryKey OpenClassesRootHive(bool v);
+		IRegistryKey OpenClassesRootHive(bool writable);
 	}
 }

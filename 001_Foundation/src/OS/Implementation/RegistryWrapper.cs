@@ -18,7 +18,7 @@ namespace Foundation.OS.Implementation
 		{
 			// Registry64 on a 64-bit OS bypasses redirection even from a 32-bit process; on a
 			// 32-bit OS only Registry32 exists.
-			var view = (RegistryView)(Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
+			var view = Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
 			return RegistryKeyWrapper.Wrap(RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, view));
 		}
 
@@ -31,18 +31,18 @@ namespace Foundation.OS.Implementation
 
 		public IRegistryKey OpenMachineHiveNoWow(bool writable)
 		{
-			var view = (RegistryView)(Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
+			var view = Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
 			return RegistryKeyWrapper.Wrap(RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view));
 		}
 
-		public IRegistryKey OpenClassesRootHiveNoWow(bool v)
+		public IRegistryKey OpenClassesRootHiveNoWow(bool writable)
 		{
 			// Same native-view choice as the other NoWow hives, applied to ClassesRoot.
-			var view = (RegistryView)(Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
+			var view = Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
 			return RegistryKeyWrapper.Wrap(RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, view));
 		}
 
-		public IRegistryKey OpenClassesRootHive(bool v)
+		public IRegistryKey OpenClassesRootHive(bool writable)
 		{
 			return RegistryKeyWrapper.Wrap(RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Default));
 		}
