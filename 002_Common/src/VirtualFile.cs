@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Common;
 
 namespace Common
 {

@@ -1,4 +1,3 @@
-using Common;
 using System.IO;
 using Newtonsoft.Json;
 
@@ -22,7 +21,7 @@ namespace Common.Skinning
             
             // Properties are copied from a separate object because a constructor cannot replace
             // the instance itself.
-            var installerInfo = (InstallerInfo)JsonConvert.DeserializeObject(file, typeof(InstallerInfo));
+            var installerInfo = JsonConvert.DeserializeObject<InstallerInfo>(file);
             
             //null is returned if something bad happens reading the json file
             if (installerInfo == null)

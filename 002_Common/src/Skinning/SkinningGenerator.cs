@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Security.AccessControl;
-using Common;
 
 namespace Common.Skinning
 {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 using System.Linq;
 using System.Collections.Generic;
-using Microsoft.Win32;
 
 namespace Common.Skinning
 {
@@ -71,7 +70,7 @@ namespace Common.Skinning
                 var dict = new Dictionary<string, string>();
                 // Blank lines are skipped. Values are read exactly as written, with no trimming
                 // and no comment syntax.
-                foreach (var line in File.ReadLines(skinningPath).Where(l => !String.IsNullOrEmpty(l) && !String.IsNullOrWhiteSpace(l)))
+                foreach (var line in File.ReadLines(skinningPath).Where(l => !String.IsNullOrWhiteSpace(l)))
                 {
                     // Splitting at the first '=' keeps any later '=' inside the value, so "a=b=c"
                     // gives key "a" and value "b=c".
